@@ -1,0 +1,24 @@
+using UnityEngine;
+using ArabicSupport;
+
+public class FixGUITextCS : MonoBehaviour
+{
+	
+	public string text;
+	public bool tashkeel = true;
+	public bool hinduNumbers = true;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		// Runs once on start; changing text afterwards does not re-fix the GUIText.
+		gameObject.GetComponent<GUIText>().text = ArabicFixer.Fix (text, tashkeel, hinduNumbers);
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+	
+}

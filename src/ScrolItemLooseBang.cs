@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Picker cell that applies a loose hair model with bangs to the model when clicked.
+/// </summary>
+public class ScrolItemLooseBang : ScrollItem<HairModelItem>
+{
+
+	public ScrolItemLooseBang()
+	{
+
+	}
+
+	public void Start()
+	{
+		base.Start();
+	}
+
+	public override void OnClick()
+	{
+        Aplikacija.girlGlobal.SetHairLooseBang(data);
+    }
+
+	public override void SetData(object objData)
+	{
+		data = (HairModelItem)objData;
+
+		// Start is called here so the button is set up before it is styled.
+		if (button == null)
+		{
+			Start(); 
+		}
+
+		// The frame sprite comes from the parent ScrollManager, so this cell must be a direct
+		// child of one.
+		button.GetComponent<Image>().sprite = transform.parent.GetComponent<ScrollManager>().spriteModel;
+		button.transform.Find("Thumb").GetComponent<Image>().sprite = GlobalVariables.GetSpriteThumb(data.name);
+		RefreshUnlockItemData();
+	}
+
+	public override void OnLanguageChange()
+	{
+
+	}
+
+	public override void RefreshUnlockItemData()
+	{
+
+		// Only hides the lock. A cell reused for a paid item keeps whatever lock state it already
+		// had.
+		if (data.price == 0 || GlobalVariables.isUnlockAll)
+		{
+			button.transform.Find("Lock").gameObject.SetActive(false);
+
+		}
+	}
+
+
+}
