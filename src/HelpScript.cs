@@ -62,7 +62,7 @@ public class HelpScript : MonoBehaviour
 
     private void OpaliReklamu(Button btn)
     {
-        zenvirix.ZenvirixCMS.Instance.ShowAd(btn.tag);
+        ZenvirixCMS.Instance.ShowAd(btn.tag);
     }
 
     public void EditTagToGuiELements(GameObject root, string tagName)
