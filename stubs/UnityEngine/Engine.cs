@@ -59,6 +59,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The scene's root objects, active or not.</summary>
+		public static IEnumerable<GameObject> Roots { get { return roots.ToList(); } }
+
+		/// <summary>How many coroutines are still running.</summary>
+		public static int runningCoroutines { get { return coroutines.Count; } }
+
 		/// <summary>Presses a key for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
@@ -139,18 +145,20 @@ namespace UnityEngine
 			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
-		static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
+		static readonly Dictionary<(Type, string, Type), MethodInfo> methodCache = new Dictionary<(Type, string, Type), MethodInfo>();
 
 		/// <summary>A method of that name with no parameter, or with one that takes the value, whatever its access.</summary>
 		internal static MethodInfo FindMethod(Type type, string name, object value)
 		{
-			var key = (type, name, value != null);
+			var key = (type, name, value?.GetType());
 			if (methodCache.TryGetValue(key, out MethodInfo found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
 				var candidates = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.Where(m => m.Name == name && m.GetParameters().Length <= 1).ToList();
-				found = candidates.FirstOrDefault(m => m.GetParameters().Length == (value != null ? 1 : 0)) ?? candidates.FirstOrDefault();
+				found = value == null
+					? candidates.FirstOrDefault(m => m.GetParameters().Length == 0) ?? candidates.FirstOrDefault()
+					: candidates.FirstOrDefault(m => m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) ?? candidates.FirstOrDefault(m => m.GetParameters().Length == 0);
 			}
 			methodCache[key] = found;
 			return found;
