@@ -21,14 +21,25 @@ public static class Commands
 		Engine.Frame();
 	}
 
-	/// <summary>An object by its path from a root, active or not.</summary>
+	/// <summary>
+	/// An object by its path from a root, active or not; "NAME[i]" picks the i-th child of that
+	/// name, counting from 0, where several share it (the items of a list).
+	/// </summary>
 	public static GameObject Find(string path)
 	{
-		string[] parts = path.Split(new[] { '/' }, 2);
-		GameObject root = Engine.Roots.FirstOrDefault(g => g.name == parts[0]);
-		if (root == null || parts.Length == 1) return root;
-		Transform t = root.transform.Find(parts[1]);
-		return t == null ? null : t.gameObject;
+		var children = Engine.Roots.Select(g => g.transform);
+		Transform found = null;
+		foreach (string part in path.Split('/'))
+		{
+			int index = 0;
+			string name = part;
+			int bracket = part.LastIndexOf('[');
+			if (bracket > 0 && part.EndsWith("]") && int.TryParse(part.Substring(bracket + 1, part.Length - bracket - 2), out index)) name = part.Substring(0, bracket);
+			found = children.Where(t => t.name == name).Skip(index).FirstOrDefault();
+			if (found == null) return null;
+			children = found.Cast<Transform>();
+		}
+		return found.gameObject;
 	}
 
 	/// <summary>Hidden, or disabled by itself or by a canvas group above it.</summary>
@@ -140,7 +151,7 @@ public static class Commands
 			switch (c)
 			{
 				case Text text: line.Append(" text=\"" + text.text + "\" font=" + text.font?.name); break;
-				case Image image: line.Append(" image=" + (image.enabled ? "" : "off,") + image.color + (image.sprite ? " sprite=" + image.sprite.name : "")); break;
+				case Image image: line.Append(" image=" + (image.enabled ? "" : "off,") + image.color + (image.sprite ? " sprite=" + image.sprite.name + "(" + image.sprite.rect.width + "x" + image.sprite.rect.height + ")" : "")); break;
 				case Selectable s when !s.enabled || !s.interactable: line.Append(" disabled"); break;
 				case Slider slider: line.Append(" slider=" + slider.value + " (" + slider.minValue + ".." + slider.maxValue + ")"); break;
 				case InputField field: line.Append(" input=\"" + field.text + "\""); break;

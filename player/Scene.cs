@@ -168,6 +168,7 @@ public static class Scene
 	{
 		Parser.ReadXMLShopItems();
 		GameObject girl = Go("GirlFinal", null, typeof(Animator), typeof(IKScript));
+		girl.transform.localEulerAngles = new Vector3(0f, 195f, 0f);
 		IKScript ik = girl.GetComponent<IKScript>();
 		ik.ikActive = true;
 		ik.rightFootObj = Go("RightFootTarget", girl.transform).transform;

@@ -216,10 +216,10 @@ public class HairManager : MonoBehaviour
             model.SetActive(true);
             SetHeadwrapMorf(true);
 
-            // Only the X scale takes the angle from the hair item; Y and Z keep their current
-            // values.
+            // The headwrap turns about its local X axis by the hair item's angle; its scale is
+            // left alone.
             float headwrapAngle = Aplikacija.Instance.girl.girlData.hairItem.GetHeadWrapAngle();
-            model.transform.localScale = new Vector3(headwrapAngle, model.transform.localScale.y, model.transform.localScale.z);
+            model.transform.localEulerAngles = new Vector3(headwrapAngle, model.transform.localEulerAngles.y, model.transform.localEulerAngles.z);
         }
         else
         {

@@ -17,6 +17,11 @@ public class NativeManager : MonoBehaviour {
 
 	Transform mainMenuHolder,  faceCustomMenuHolder, hairTypePanel, shareMenuHolder;
 
+	void Awake()
+	{
+		faceCustomMenuHolder = GameObject.Find ("Canvas").transform.Find ("FaceCustomMenu");
+	}
+
 	/// <summary>
 	/// Activates the menu, plays its stop animation straight away, and then plays the open
 	/// animation 0.5 seconds later.

@@ -304,6 +304,7 @@ namespace UnityEngine
 			var src = (GameObject)original;
 			var map = new Dictionary<object, object>();
 			GameObject copy = CloneTree(src, map);
+			copy.name = src.name + "(Clone)";
 			foreach (var pair in map.ToList())
 			{
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
