@@ -69,6 +69,7 @@ public static class Commands
 		{
 			Engine.PressKey(KeyCode.Escape);
 			Engine.Frame();
+			Engine.Frame();
 			return;
 		}
 		GameObject target = words.Length > 1 ? Find(words[1]) : null;
