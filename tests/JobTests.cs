@@ -157,6 +157,20 @@ public class JobTests
 	}
 
 	[Fact]
+	public void Headwrap_TurnsByTheHairsAngleAndKeepsItsScale()
+	{
+		using var s = new Session();
+		s.OpenMenu("HairTypePanel");
+		s.Run("click Canvas/HairTypePanel/HairTypes/Loose", "wait 1", "click Canvas/HairTypePanel/HairList/Content/ButtonEmpty(Clone)[2]");
+		s.Run("click Canvas/HairTypePanel/Next", "click Canvas/HairColorMenu/Next", "click Canvas/HatGlassesMenu/Headwraps", "wait 1");
+		s.Run("click Canvas/HatGlassesMenu/AccessoryList/Content/ButtonEmpty(Clone)[1]");
+		Transform headwrap = s.Find(Headwraps + "Headwrap1").transform;
+		Assert.True(headwrap.gameObject.activeSelf);
+		Assert.Equal(Vector3.one, headwrap.localScale);
+		Assert.Equal(10f, headwrap.localEulerAngles.x);
+	}
+
+	[Fact]
 	public void Dresses_SwitchDressAndBody()
 	{
 		using var s = new Session();
