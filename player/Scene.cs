@@ -272,6 +272,13 @@ public static class Scene
 		EscapeButton escape = escapeObject.GetComponent<EscapeButton>();
 		escape.menuManger = menuManager;
 		void State(Button b, string state) { On(b, escape, "set_StateToEscape", state); }
+		Button MenuButton(string name, Menu parent, Menu target, string state)
+		{
+			Button b = PlainButton(name, parent.transform);
+			On(b, menuManager, "ShowMenu", target);
+			State(b, state);
+			return b;
+		}
 
 		GameObject cmsObject = Go("ZenvirixCMS", null, typeof(ZenvirixCMS));
 		ZenvirixCMS cms = cmsObject.GetComponent<ZenvirixCMS>();
@@ -298,15 +305,11 @@ public static class Scene
 		GameObject nativeObject = Go("NativeManager", null, typeof(NativeManager));
 		NativeManager native = nativeObject.GetComponent<NativeManager>();
 
-		Button play = PlainButton("Play", mainMenu.transform);
-		On(play, menuManager, "ShowMenu", faceMenu);
-		State(play, "faceMorf");
+		Button play = MenuButton("Play", mainMenu, faceMenu, "faceMorf");
 		On(play, native, "ShowFaceCustomMenuHolder", true);
 		app.GetComponent<SaveManager>().btnHairchanger = play;
 		Button load = PlainButton("Load", mainMenu.transform);
-		Button options = PlainButton("Options", mainMenu.transform);
-		On(options, menuManager, "ShowMenu", optionsMenu);
-		State(options, "options");
+		MenuButton("Options", mainMenu, optionsMenu, "options");
 		Button logIn = PlainButton("LogIn", mainMenu.transform);
 		GameObject unlockHolder = Ui("UnlockAllHolder", mainMenu.transform);
 		aplikacija.holdeUnlockAll = unlockHolder;
@@ -348,13 +351,9 @@ public static class Scene
 			skinButtons.Add(b);
 		}
 		aplikacija.skinButtons = skinButtons.ToArray();
-		Button faceBack = PlainButton("Back", faceMenu.transform);
-		On(faceBack, menuManager, "ShowMenu", mainMenu);
-		State(faceBack, "exit");
+		Button faceBack = MenuButton("Back", faceMenu, mainMenu, "exit");
 		escape.btnBackToMainMenu = faceBack;
-		Button faceNext = PlainButton("Next", faceMenu.transform);
-		On(faceNext, menuManager, "ShowMenu", hairMenu);
-		State(faceNext, "hairModel");
+		MenuButton("Next", faceMenu, hairMenu, "hairModel");
 
 		// Hair styles, tips and vertex direction
 		Transform hairTypes = Ui("HairTypes", hairMenu.transform).transform;
@@ -395,13 +394,9 @@ public static class Scene
 		On(aplikacija.btnVertexVertical, girl, "SetVertexMode", "");
 		aplikacija.btnVertexHorizontal = MarkedButton("VertexHorizontal", hairMenu.transform);
 		On(aplikacija.btnVertexHorizontal, girl, "SetVertexMode", "-1");
-		Button hairBack = PlainButton("Back", hairMenu.transform);
-		On(hairBack, menuManager, "ShowMenu", faceMenu);
-		State(hairBack, "faceMorf");
+		Button hairBack = MenuButton("Back", hairMenu, faceMenu, "faceMorf");
 		escape.btnBackToFaceMorf = hairBack;
-		Button hairNext = PlainButton("Next", hairMenu.transform);
-		On(hairNext, menuManager, "ShowMenu", colorMenu);
-		State(hairNext, "hairColor");
+		MenuButton("Next", hairMenu, colorMenu, "hairColor");
 
 		// Hair colours
 		ScrollManager colorList = ShopList("ColorList", colorMenu.transform, Blank("ColorFrame"));
@@ -424,13 +419,9 @@ public static class Scene
 		aplikacija.btnHairColMain = HairColor("HairColMain", "Hair_Main_RGB");
 		aplikacija.btnHairColRed = HairColor("HairColRed", "Hair_Red_RGB");
 		aplikacija.btnHairColBlue = HairColor("HairColBlue", "Hair_Blue_RGB");
-		Button colorBack = PlainButton("Back", colorMenu.transform);
-		On(colorBack, menuManager, "ShowMenu", hairMenu);
-		State(colorBack, "hairModel");
+		Button colorBack = MenuButton("Back", colorMenu, hairMenu, "hairModel");
 		escape.btnBackToHairModel = colorBack;
-		Button colorNext = PlainButton("Next", colorMenu.transform);
-		On(colorNext, menuManager, "ShowMenu", hatMenu);
-		State(colorNext, "hatGlasses");
+		MenuButton("Next", colorMenu, hatMenu, "hatGlasses");
 
 		// Hats, glasses, headwraps, dresses and backgrounds
 		ScrollManager accessoryList = ShopList("AccessoryList", hatMenu.transform, Blank("AccessoryFrame"));
@@ -460,13 +451,9 @@ public static class Scene
 			On(PlainButton("Dress" + i, hatMenu.transform), girl, "SetDress", i);
 			On(PlainButton("Bg" + i, hatMenu.transform), aplikacija, "SetBackGround", i.ToString());
 		}
-		Button hatBack = PlainButton("Back", hatMenu.transform);
-		On(hatBack, menuManager, "ShowMenu", colorMenu);
-		State(hatBack, "hairColor");
+		Button hatBack = MenuButton("Back", hatMenu, colorMenu, "hairColor");
 		escape.btnBackToHairColor = hatBack;
-		Button hatNext = PlainButton("Next", hatMenu.transform);
-		On(hatNext, menuManager, "ShowMenu", shareMenu);
-		State(hatNext, "saveShare");
+		MenuButton("Next", hatMenu, shareMenu, "saveShare");
 		aplikacija.listScrollToRefresh = new Scroll[] { hairList.GetComponent<Scroll>(), colorList.GetComponent<Scroll>(), accessoryList.GetComponent<Scroll>() };
 
 		// Save and share
@@ -477,12 +464,8 @@ public static class Scene
 		Button save = PlainButton("Save", shareMenu.transform);
 		On(save, app.GetComponent<SaveManager>(), "SaveDesignFunc");
 		Button shareButton = PlainButton("Share", shareMenu.transform);
-		Button toMain = PlainButton("MainMenu", shareMenu.transform);
-		On(toMain, menuManager, "ShowMenu", mainMenu);
-		State(toMain, "exit");
-		Button shareBack = PlainButton("Back", shareMenu.transform);
-		On(shareBack, menuManager, "ShowMenu", hatMenu);
-		State(shareBack, "hatGlasses");
+		Button toMain = MenuButton("MainMenu", shareMenu, mainMenu, "exit");
+		Button shareBack = MenuButton("Back", shareMenu, hatMenu, "hatGlasses");
 		escape.btnBackToHatGlasses = shareBack;
 		Language_MainShare langShare = shareMenu.gameObject.AddComponent<Language_MainShare>();
 		langShare.share = Label("Text", shareButton.transform, "SHARE", regular);
@@ -548,9 +531,7 @@ public static class Scene
 		On(load, menuManager, "ShowMenu", loadMenu);
 		On(load, scrollLoad, "OpenScroll");
 		State(load, "loadMenu");
-		Button loadExit = PlainButton("Exit", loadMenu.transform);
-		On(loadExit, menuManager, "ShowMenu", mainMenu);
-		State(loadExit, "exit");
+		Button loadExit = MenuButton("Exit", loadMenu, mainMenu, "exit");
 		escape.btnLoadExit = loadExit;
 		Language_Load langLoad = loadMenu.gameObject.AddComponent<Language_Load>();
 		langLoad.exit = Label("Text", loadExit.transform, "BACK", regular);
@@ -583,9 +564,7 @@ public static class Scene
 		On(PlainButton("BuyUnlockAll", optionsMenu.transform), cms, "BuyUnlockAll");
 		On(PlainButton("BuyRemoveAds", optionsMenu.transform), cms, "BuyRemoveAds");
 		On(PlainButton("RestorePurchases", optionsMenu.transform), cms, "Restore");
-		Button optionsExit = PlainButton("Exit", optionsMenu.transform);
-		On(optionsExit, menuManager, "ShowMenu", mainMenu);
-		State(optionsExit, "exit");
+		Button optionsExit = MenuButton("Exit", optionsMenu, mainMenu, "exit");
 		escape.btnOptionsExit = optionsExit;
 
 		GameObject privacy = Ui("PrivacyPanel", canvas, typeof(CanvasGroup), typeof(PrivacyPolicyLoader));

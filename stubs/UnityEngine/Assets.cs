@@ -40,7 +40,6 @@ namespace UnityEngine
 		bool instanced;
 
 		public Material[] sharedMaterials { get { return shared; } set { shared = value; instanced = false; } }
-		public Material sharedMaterial { get { return shared.FirstOrDefault(); } set { sharedMaterials = new[] { value }; } }
 
 		/// <summary>This renderer's own copies, made on first use; from then on they are its shared ones too.</summary>
 		public Material[] materials
@@ -95,8 +94,6 @@ namespace UnityEngine
 			pixels = new Color[w * h];
 		}
 
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
 
@@ -226,8 +223,6 @@ namespace UnityEngine
 		{
 			if (playing == name) playing = null;
 		}
-
-		public bool isPlaying { get { return playing != null; } }
 	}
 
 	public class AudioSource : Behaviour

@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public static float time { get { return Engine.time; } }
 		public static float deltaTime { get { return Engine.timeStep; } }
-		public static float timeScale { get; set; } = 1f;
+		public static float timeScale { get { return 1f; } }
 	}
 
 	public static class Screen
@@ -138,8 +138,6 @@ namespace UnityEngine
 			if (type == typeof(Sprite) && asset is Texture2D tex) return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
 			return type.IsInstanceOfType(asset) ? asset : null;
 		}
-
-		public static T Load<T>(string path) where T : Object { return (T)As(Load(path), typeof(T)); }
 
 		public static T[] LoadAll<T>(string path) where T : Object
 		{

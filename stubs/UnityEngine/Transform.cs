@@ -84,8 +84,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public int GetSiblingIndex() { return parentTransform == null ? Engine.roots.IndexOf(gameObject) : parentTransform.children.IndexOf(this); }
-
 		public void SetSiblingIndex(int index)
 		{
 			List<Transform> list = parentTransform.children;

@@ -36,7 +36,6 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
 		public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
-		public static Quaternion identity { get { return Euler(Vector3.zero); } }
 	}
 
 	public struct Color
