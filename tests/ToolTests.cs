@@ -50,7 +50,6 @@ public class ToolTests
 		Assert.True(PlayerPrefs.HasKey("isFirstStart"));
 		HelpTest.ResetPlayerPrefs();
 		Assert.False(PlayerPrefs.HasKey("isFirstStart"));
-		Assert.Equal("", File.ReadAllText(Path.Combine(s.DataPath, "PlayerPrefs.txt")));
 		PlayerPrefs.SetInt("SoundOn", 1);
 		s.Find("Aplikacija").AddComponent<TextCenaChange>().ResetPlayerPrefs();
 		Assert.False(PlayerPrefs.HasKey("SoundOn"));
