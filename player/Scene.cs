@@ -117,38 +117,43 @@ public static class Scene
 		return s;
 	}
 
-	/// <summary>The names that HairManager builds from the catalogue's items, by the data classes' own rules.</summary>
-	static IEnumerable<string> HairModelNames(string category)
+	static IEnumerable<HairModelItem> Items(string category)
 	{
-		const string buttons = "ABCDP";
-		foreach (HairModelItem item in Parser.GetCategoryShop(category).Cast<HairModelItem>().Where(i => i.name != "null"))
+		return Parser.GetCategoryShop(category).Cast<HairModelItem>().Where(i => i.name != "null");
+	}
+
+	/// <summary>The tip modes that the tip buttons A, B, C, D and P give an item, by the data classes' own rules.</summary>
+	static IEnumerable<string> TipModes(string category, HairModelItem item)
+	{
+		foreach (char button in "ABCDP")
 		{
-			foreach (char button in buttons)
+			string tip = button.ToString();
+			switch (category)
 			{
-				switch (category)
-				{
-					case "Loose":
-						var loose = new LooseItem();
-						loose.baseHair.SetItem(item);
-						loose.SetMode(button.ToString());
-						yield return item.name + loose.tipMode;
-						yield return item.name + "-1" + loose.tipMode;
-						break;
-					case "Short":
-						var shortItem = new ShortItem();
-						shortItem.SetBaseHair(item);
-						shortItem.SetMode(button.ToString());
-						yield return item.name + shortItem.tipMode;
-						yield return item.name + "-1" + shortItem.tipMode;
-						break;
-					default:
-						var pony = new PonyItem();
-						if (category == "Tail") { pony.SetTail(item); pony.SetModeTail(button.ToString()); }
-						else { pony.SetBun(item); pony.SetModeBun(button.ToString()); }
-						yield return "pony:" + pony.tipMode;
-						yield return item.name + pony.tipMode;
-						break;
-				}
+				case "Loose":
+					var loose = new LooseItem();
+					loose.baseHair.SetItem(item);
+					loose.SetMode(tip);
+					yield return loose.tipMode;
+					break;
+				case "Short":
+					var shortItem = new ShortItem();
+					shortItem.SetBaseHair(item);
+					shortItem.SetMode(tip);
+					yield return shortItem.tipMode;
+					break;
+				case "Tail":
+					var tail = new PonyItem();
+					tail.SetTail(item);
+					tail.SetModeTail(tip);
+					yield return tail.tipMode;
+					break;
+				default:
+					var bun = new PonyItem();
+					bun.SetBun(item);
+					bun.SetModeBun(tip);
+					yield return bun.tipMode;
+					break;
 			}
 		}
 	}
@@ -190,13 +195,33 @@ public static class Scene
 			m.tag = tag;
 			m.SetActive(false);
 		}
-		foreach (string name in HairModelNames("Loose").Concat(HairModelNames("Short"))) Model(name, hair.transform, "Untagged");
-		foreach (HairModelItem bang in Parser.GetCategoryShop("Bang").Cast<HairModelItem>().Where(i => i.name != "null")) Model(bang.name, hair.transform, "hair_bangs");
+		// Loose and short models by base name, vertex colour ("" or "-1", the vertex buttons' values) and tip mode.
+		foreach (string category in new[] { "Loose", "Short" })
+		{
+			foreach (HairModelItem item in Items(category))
+			{
+				foreach (string mode in TipModes(category, item))
+				{
+					Model(item.name + mode, hair.transform, "Untagged");
+					Model(item.name + "-1" + mode, hair.transform, "Untagged");
+				}
+			}
+		}
+		foreach (HairModelItem bang in Items("Bang")) Model(bang.name, hair.transform, "hair_bangs");
 		var ponyModes = new HashSet<string>();
-		foreach (string name in HairModelNames("Tail")) if (name.StartsWith("pony:")) ponyModes.Add(name.Substring(5)); else Model(name, back, "hair_pony_tail");
-		foreach (string name in HairModelNames("Bun")) if (name.StartsWith("pony:")) ponyModes.Add(name.Substring(5)); else Model(name, back, "hair_pony_bun");
+		foreach (var (category, tag) in new[] { ("Tail", "hair_pony_tail"), ("Bun", "hair_pony_bun") })
+		{
+			foreach (HairModelItem item in Items(category))
+			{
+				foreach (string mode in TipModes(category, item))
+				{
+					ponyModes.Add(mode);
+					Model(item.name + mode, back, tag);
+				}
+			}
+		}
 		foreach (string mode in ponyModes) Model("HairBase" + (mode.Length == 1 ? "P" : string.Empty) + mode, baseHolder, "Untagged");
-		foreach (HairModelItem item in Parser.GetCategoryShop("Front").Cast<HairModelItem>().Where(i => i.name != "null"))
+		foreach (HairModelItem item in Items("Front"))
 		{
 			foreach (string mode in ponyModes) Model(FrontName(item, mode), front, "hair_pony_front");
 		}
