@@ -294,14 +294,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Instantiate: copies the tree with its components; references inside it point at the copies.</summary>
-		internal static Object Clone(Object original)
+		internal static GameObject Clone(GameObject src)
 		{
-			if (original is Component comp)
-			{
-				var copyOwner = (GameObject)Clone(comp.gameObject);
-				return copyOwner.components[comp.gameObject.components.IndexOf(comp)];
-			}
-			var src = (GameObject)original;
 			var map = new Dictionary<object, object>();
 			GameObject copy = CloneTree(src, map);
 			copy.name = src.name + "(Clone)";

@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
 		/// <summary>Takes effect at the end of the frame; a texture or other asset goes at once.</summary>
 		public static void Destroy(Object obj)
 		{
@@ -58,13 +56,11 @@ namespace UnityEngine
 			return Engine.ActiveComponents().Where(c => type.IsInstanceOfType(c)).ToArray<Object>();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			T copy = Instantiate(original);
-			Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
+			GameObject copy = Engine.Clone(original);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			return copy;
 		}
 	}
@@ -160,13 +156,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				GameObject root = Engine.roots.FirstOrDefault(r => r.name == parts[0] && r.activeSelf && !r.destroyed);
-				Transform t = root == null ? null : root.transform.Find(parts[1]);
-				return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
-			}
 			return Engine.ActiveObjects().FirstOrDefault(g => g.name == name);
 		}
 	}
