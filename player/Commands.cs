@@ -62,7 +62,8 @@ public static class Commands
 		string command = words[0];
 		if (command == "wait" && words.Length > 1)
 		{
-			Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+			if (float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
+			else Console.WriteLine("Not a number of seconds: " + words[1]);
 			return;
 		}
 		if (command == "key" && words.Length > 1 && words[1] == "escape")

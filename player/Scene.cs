@@ -621,6 +621,8 @@ public static class Scene
 		facebook.langOptions = langOptions;
 		facebook.loadingGear = Go("LoadingGear", facebookObject.transform, typeof(Animation));
 		facebook.uiImgShare = shareImage;
+		On(logIn, facebook, "UserLogin");
+		On(optionsLogIn, facebook, "UserLogin");
 
 		GameObject soundObject = Go("SoundManager", null, typeof(SoundManager));
 		foreach (string name in new[] { "SoundClick", "SoundShutter", "SoundBuy", "SoundPopout" }) Go(name, soundObject.transform, typeof(AudioSource));

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using ArabicSupport;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,7 +38,7 @@ public class JobTests
 		s.Run("click " + Surgery + "FaceAfricanTexture");
 		Assert.Equal("FaceAfricanTexture", Mat(s, "GirlFinal/Face").GetTexture("_MainTex").name);
 		Assert.Equal(new Color(139 / 255f, 78 / 255f, 41 / 255f), Mat(s, "GirlFinal/Body01").GetColor("_SkinColor"));
-		Assert.Equal(40f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face").GetBlendShapeWeight(20));
+		Assert.Equal(40f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face").weights[20]);
 		Assert.True(s.Get<Image>(Surgery + "FaceAfricanTexture/Selected").enabled);
 		Assert.Equal("FaceAfricanTexture", Aplikacija.girlGlobal.girlData.faceType);
 	}
@@ -55,12 +54,12 @@ public class JobTests
 		Assert.Equal(30f, slider.value);
 		Assert.False(s.Get<Button>(Surgery + "NoseNarrow").enabled);
 		s.Run("slide " + Surgery + "SkinSlider 55");
-		Assert.Equal(55f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face").GetBlendShapeWeight(2));
-		Assert.Equal(55f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face_Piercing").GetBlendShapeWeight(2));
-		Assert.Equal(55f, s.Get<SkinnedMeshRenderer>("GirlFinal/Eyelashes").GetBlendShapeWeight(1));
+		Assert.Equal(55f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face").weights[2]);
+		Assert.Equal(55f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face_Piercing").weights[2]);
+		Assert.Equal(55f, s.Get<SkinnedMeshRenderer>("GirlFinal/Eyelashes").weights[1]);
 		s.Run("click " + Surgery + "EyeSize", "slide " + Surgery + "SkinSlider 20");
-		Assert.Equal(20f, s.Get<SkinnedMeshRenderer>("GirlFinal/EyeAltL").GetBlendShapeWeight(1));
-		Assert.Equal(20f, s.Get<SkinnedMeshRenderer>("GirlFinal/EyeAltR").GetBlendShapeWeight(1));
+		Assert.Equal(20f, s.Get<SkinnedMeshRenderer>("GirlFinal/EyeAltL").weights[1]);
+		Assert.Equal(20f, s.Get<SkinnedMeshRenderer>("GirlFinal/EyeAltR").weights[1]);
 		Assert.Equal(55f, Aplikacija.girlGlobal.girlData.skinData.GetParam("NoseNarrow"));
 	}
 
@@ -139,14 +138,14 @@ public class JobTests
 		s.Run("click Canvas/HatGlassesMenu/Headwraps", "wait 1", "click " + list + "[1]");
 		Assert.True(s.Active(Headwraps + "Headwrap1"));
 		Assert.True(s.Active("Canvas/HatGlassesMenu/HeadwrapColSecond"));
-		Assert.Equal(100f, s.Get<SkinnedMeshRenderer>(Hair + "Loose1A").GetBlendShapeWeight(0));
+		Assert.Equal(100f, s.Get<SkinnedMeshRenderer>(Hair + "Loose1A").weights[0]);
 		s.Run("click Canvas/HatGlassesMenu/HeadwrapColSecond", "wait 1", "click " + list + "[1]");
 		Assert.Equal(Rgb(250, 220, 40), Mat(s, Headwraps + "Headwrap1", 1).color);
 		s.Run("click Canvas/HatGlassesMenu/Hats", "wait 1", "click " + list + "[1]");
 		Assert.True(s.Active("GirlFinal/Hats/Hat1"));
 		Assert.False(s.Active(Headwraps + "Headwrap1"));
-		Assert.Equal(100f, s.Get<SkinnedMeshRenderer>(Hair + "Loose1A").GetBlendShapeWeight(1));
-		Assert.Equal(0f, s.Get<SkinnedMeshRenderer>(Hair + "Loose1A").GetBlendShapeWeight(0));
+		Assert.Equal(100f, s.Get<SkinnedMeshRenderer>(Hair + "Loose1A").weights[1]);
+		Assert.Equal(0f, s.Get<SkinnedMeshRenderer>(Hair + "Loose1A").weights[0]);
 		s.Run("click Canvas/HatGlassesMenu/HatColMain", "wait 1", "click " + list + "[1]");
 		Assert.Equal(Rgb(40, 80, 200), Mat(s, "GirlFinal/Hats/Hat1").color);
 		s.Run("click Canvas/HatGlassesMenu/GlassesButton", "wait 1", "click " + list + "[2]");
@@ -281,10 +280,10 @@ public class JobTests
 		s.Run("click Canvas/HatGlassesMenu/Next", "click Canvas/ShareMenu/Save", "wait 1", "click Canvas/ShareMenu/MainMenu", "wait 1");
 		s.Run("click Canvas/MainMenu/Options", "wait 1", "click Canvas/OptionsMenu/Languages/_ar", "click Canvas/OptionsMenu/Exit", "click Canvas/MainMenu/Load", "wait 1");
 		Text load = s.Get<Text>("Canvas/MainMenu/Load/Text");
-		Assert.Equal(ArabicFixer.Fix("تحميل", false, false), load.text);
+		Assert.Equal("ﻞﻴﻤﺤﺗ", load.text);
 		Assert.Equal("FallBack", load.font.name);
-		Assert.Equal(ArabicFixer.Fix("رجوع", false, false), s.Get<Text>("Canvas/LoadMenu/Exit/Text").text);
-		Assert.Equal(ArabicFixer.Fix("تحميل", false, false), s.Get<Text>("Canvas/LoadMenu/LoadList/Content/ButtonEmpty(Clone)/Load/Text").text);
+		Assert.Equal("ﻉﻮﺟﺭ", s.Get<Text>("Canvas/LoadMenu/Exit/Text").text);
+		Assert.Equal("ﻞﻴﻤﺤﺗ", s.Get<Text>("Canvas/LoadMenu/LoadList/Content/ButtonEmpty(Clone)/Load/Text").text);
 		Assert.Equal("_ar", PlayerPrefs.GetString("choosenLanguage"));
 		Assert.Equal("Flag_ar", s.Get<Image>("Canvas/OptionsMenu/CurrentLanguage").sprite.name);
 		s.Run("click Canvas/LoadMenu/Exit", "click Canvas/MainMenu/Options", "wait 1", "click Canvas/OptionsMenu/Languages/_eng");
@@ -403,14 +402,13 @@ public class JobTests
 		Assert.Equal(Color.green, fps.material.color);
 		Assert.Equal(1920 / 20, fps.fontSize);
 		Animator animator = s.Get<Animator>("GirlFinal");
-		Assert.Equal(1f, animator.GetIKPositionWeight(AvatarIKGoal.RightFoot));
-		Assert.Equal(s.Find("GirlFinal/LeftFootTarget").transform.position.x, animator.GetIKPosition(AvatarIKGoal.LeftFoot).x);
+		Assert.Equal(1f, animator.ikWeights[(AvatarIKGoal.RightFoot, true)]);
+		Assert.Equal(s.Find("GirlFinal/LeftFootTarget").transform.position.x, animator.ikPositions[AvatarIKGoal.LeftFoot].x);
 		s.Get<IKScript>("GirlFinal").ikActive = false;
 		s.Run("wait 0.1");
-		Assert.Equal(0f, animator.GetIKRotationWeight(AvatarIKGoal.LeftFoot));
-		Assert.Equal(ArabicFixer.Fix("مرحبا بالعالم 123", true, true), s.Get<TextMesh>("Arabic3DText").text);
-		Assert.Contains("١٢٣", s.Get<TextMesh>("Arabic3DText").text);
-		Assert.Equal(ArabicFixer.Fix("السلام عليكم", true, true), s.Get<GUIText>("ArabicGUIText").text);
-		Assert.EndsWith("Will appear correctly as:\n" + ArabicFixer.Fix("لا إله", false, false), s.Get<GUIText>("ArabicExample").text);
+		Assert.Equal(0f, animator.ikWeights[(AvatarIKGoal.LeftFoot, false)]);
+		Assert.Equal("١٢٣ ﻢﻟﺎﻌﻟﺎﺑ ﺎﺒﺣﺮﻣ", s.Get<TextMesh>("Arabic3DText").text);
+		Assert.Equal("ﻢﻜﻴﻠﻋ ﻡﻼﺴﻟﺍ", s.Get<GUIText>("ArabicGUIText").text);
+		Assert.EndsWith("Will appear correctly as:\nﻪﻟﺇ ﻻ", s.Get<GUIText>("ArabicExample").text);
 	}
 }

@@ -210,7 +210,7 @@ public class RuleTests
 		Assert.Equal((30f, 40f), (slider.value, slider.maxValue));
 		s.Run("slide " + surgery + "SkinSlider 15");
 		Assert.Equal(25f, Aplikacija.girlGlobal.girlData.skinData.GetParam("MouthSmall"));
-		Assert.Equal(25f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face").GetBlendShapeWeight(7));
+		Assert.Equal(25f, s.Get<SkinnedMeshRenderer>("GirlFinal/Face").weights[7]);
 		s.Run("click " + surgery + "CheeksRoundness", "slide " + surgery + "SkinSlider 80");
 		Assert.Equal(50f, Aplikacija.girlGlobal.girlData.skinData.GetParam("CheeksRoundness"));
 		Assert.True(s.Get<Button>(surgery + "MouthSmall").enabled);
@@ -244,9 +244,10 @@ public class RuleTests
 		Assert.Contains("IndexOutOfRangeException", s.Run("send ZenvirixCMS ValueFromServer option#field"));
 		Assert.Contains("FormatException", s.Run("send ZenvirixCMS CurrentTime 2026-12-13"));
 		Assert.Contains("Trenutno vreme na serveru je: ", s.Run("send ZenvirixCMS CurrentTime 13.12.2026 10:11:12"));
+		s.Run("send ZenvirixCMS PriceInApp unlockAll#1.99$");
 		Assert.Contains("IndexOutOfRangeException", s.Run("send ZenvirixCMS PriceInApp unlockAll"));
-		Assert.Equal("4.99$", s.Get<Text>("Canvas/MainMenu/UnlockAllHolder/UnlockAll/Price").text);
-		s.Run("send ZenvirixCMS onCMSReady false");
+		Assert.Equal("1.99$", s.Get<Text>("Canvas/MainMenu/UnlockAllHolder/UnlockAll/Price").text);
+		s.Run("send ZenvirixCMS onCMSReady true", "send ZenvirixCMS onCMSReady false");
 		Assert.False(ZenvirixCMS.cmsReady);
 	}
 }

@@ -1,8 +1,9 @@
 // Replacement for the ArabicSupport library, which is not to be had here: reshapes Arabic text
 // for a left-to-right renderer. Each letter takes its isolated, initial, medial or final
 // presentation form by its neighbours, lam followed by alef becomes one ligature, harakat are
-// kept or dropped, digits may become Arabic-Indic, and the result is reversed, runs of Latin
-// letters and digits keeping their order. Text with no Arabic letter is left as it is. Own code.
+// kept or dropped, digits may become Arabic-Indic, and each line is reversed, runs of Latin
+// letters and digits, with the spaces and punctuation between them, keeping their order. A line
+// with no Arabic letter is left as it is. Own code.
 using System.Collections.Generic;
 using System.Text;
 
@@ -36,6 +37,7 @@ namespace ArabicSupport
 		public static string Fix(string str, bool showTashkeel, bool useHinduNumbers)
 		{
 			if (string.IsNullOrEmpty(str)) return str;
+			if (str.Contains('\n')) return string.Join("\n", System.Array.ConvertAll(str.Split('\n'), line => Fix(line, showTashkeel, useHinduNumbers)));
 			bool hasArabic = false;
 			foreach (char c in str) hasArabic |= letters.ContainsKey(c);
 			if (!hasArabic) return str;
@@ -75,7 +77,10 @@ namespace ArabicSupport
 
 		static bool IsLeftToRight(char c) { return (c < 128 && char.IsLetterOrDigit(c)) || (c >= '\u0660' && c <= '\u0669'); }
 
-		/// <summary>Reverses the text for display, keeping each run of Latin letters and digits in order.</summary>
+		/// <summary>
+		/// Reverses a line for display, keeping in order each run of Latin letters and digits, with what
+		/// isn't right-to-left between them.
+		/// </summary>
 		static string Reverse(string s)
 		{
 			var result = new StringBuilder();
@@ -87,9 +92,11 @@ namespace ArabicSupport
 					result.Append(s[i--]);
 					continue;
 				}
-				int end = i;
-				while (i >= 0 && IsLeftToRight(s[i])) i--;
-				result.Append(s, i + 1, end - i);
+				int end = i, start = i;
+				for (; i >= 0 && (IsLeftToRight(s[i]) || s[i] < '\u0590'); i--)
+					if (IsLeftToRight(s[i])) start = i;
+				result.Append(s, start, end - start + 1);
+				i = start - 1;
 			}
 			return result.ToString();
 		}

@@ -67,7 +67,6 @@ namespace UnityEngine
 		internal readonly SortedDictionary<int, float> weights = new SortedDictionary<int, float>();
 
 		public void SetBlendShapeWeight(int index, float value) { weights[index] = value; }
-		public float GetBlendShapeWeight(int index) { return weights.TryGetValue(index, out float w) ? w : 0f; }
 	}
 
 	public class Texture : Object
@@ -202,10 +201,7 @@ namespace UnityEngine
 
 		public void SetIKPositionWeight(AvatarIKGoal goal, float value) { ikWeights[(goal, true)] = value; }
 		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { ikWeights[(goal, false)] = value; }
-		public float GetIKPositionWeight(AvatarIKGoal goal) { return ikWeights.TryGetValue((goal, true), out float w) ? w : 0f; }
-		public float GetIKRotationWeight(AvatarIKGoal goal) { return ikWeights.TryGetValue((goal, false), out float w) ? w : 0f; }
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { ikPositions[goal] = goalPosition; }
-		public Vector3 GetIKPosition(AvatarIKGoal goal) { return ikPositions.TryGetValue(goal, out Vector3 p) ? p : Vector3.zero; }
 		public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { }
 	}
 

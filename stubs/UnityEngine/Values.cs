@@ -35,7 +35,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles;
 
 		public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
-		public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 	}
 
 	public struct Color
