@@ -238,8 +238,7 @@ namespace UnityEngine
 
 		static void ForgetBehaviour(Component c)
 		{
-			foreach (Coroutine co in coroutines.Where(co => co.owner == (object)c)) co.done = true;
-			coroutines.RemoveAll(co => co.owner == (object)c);
+			if (c is MonoBehaviour mb) StopCoroutines(mb, null);
 			invokes.RemoveAll(inv => inv.owner == (object)c);
 		}
 
