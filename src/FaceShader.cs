@@ -9,7 +9,7 @@ public class FaceShader : MonoBehaviour
     public Texture2D texFarbanje;
     Material shaderFaca;
     Material shaderEyelashe;
-    Transform hairHolder;
+    public Transform hairHolder;
     Material shaderBody;
     Animator currentHairAnimator;
     
@@ -20,6 +20,7 @@ public class FaceShader : MonoBehaviour
         // uses sharedMaterials, so SetBody changes the material asset every user of it shares.
         shaderFaca = gameObject.GetComponent<SkinnedMeshRenderer>().materials[0];
         shaderBody = transform.parent.Find("Body01").GetComponent<SkinnedMeshRenderer>().sharedMaterials[0];
+        shaderEyelashe = transform.parent.Find("Eyelashes").GetComponent<SkinnedMeshRenderer>().materials[0];
     }
 
     public void SetFaceTexture(Texture2D tex)
@@ -93,8 +94,7 @@ public class FaceShader : MonoBehaviour
 
     public void SetHairModel(string model)
     {
-        // hairHolder and shaderEyelashe are never assigned in this file; these methods need them
-        // set first or they throw.
+        // hairHolder is set in the scene (it is serialized); these methods throw until it is.
         foreach(Transform t in hairHolder)
         {
             if (t.name == model)

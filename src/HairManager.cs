@@ -142,11 +142,11 @@ public class HairManager : MonoBehaviour
     /// <param name="ponyItem"></param>
     public void SetPonyBun(PonyItem ponyItem)
     {
-        // A "null" bun only logs a warning here. The lookup below still runs with "null" as part
-        // of the name.
+        // A "null" bun shows nothing, as a "null" tail does; only a warning is logged.
         if (ponyItem.bun.name == "null")
         {
             Debug.LogWarning("SetModel Bun : null");
+            return;
         }
         string tempBase = ponyItem.bun.name + ponyItem.vertexColor + ponyItem.tipMode;
 

@@ -126,9 +126,12 @@ public class LanguageManager : MonoBehaviour
 		
 		DontDestroyOnLoad (gameObject);
 
-		// A duplicate surviving a scene reload destroys itself, which keeps the first instance and
-		// its inspector references.
+		// A duplicate surviving a scene reload destroys itself, which keeps the first instance. It
+		// hands its menus, those of the scene just loaded, to the first one.
 		if (FindObjectsOfType (this.GetType()).Length > 1) {
+			foreach (LanguageManager manager in FindObjectsOfType (this.GetType())) {
+				manager.arrAllMeniWithLanguage = arrAllMeniWithLanguage;
+			}
 			Destroy (gameObject);
 		}
 

@@ -395,7 +395,7 @@ public class Parser
 		skinEl.SetAttributeValue("id", Aplikacija.girlGlobal.girlData.skinData.texName);
 		foreach (var item4 in GlobalVariables.skinParamNames) {
 			XElement el4 = new XElement(item4);
-			el4.SetAttributeValue("value", Aplikacija.girlGlobal.girlData.skinData.GetParam(item4).ToString());
+			el4.SetAttributeValue("value", Aplikacija.girlGlobal.girlData.skinData.GetParam(item4).ToString(CultureInfo.InvariantCulture));
 			skinEl.Add(el4);
 		}
 		itemEl.Add(skinEl);

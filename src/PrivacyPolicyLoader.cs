@@ -20,10 +20,12 @@ public class PrivacyPolicyLoader : MonoBehaviour {
 
 	void Awake()
 	{
-		// Destroy is deferred and execution continues, so a duplicate still takes over the static
-		// instance.
+		// Destroy is deferred, so a duplicate returns at once and leaves the static instance alone.
 		if(instance!=null)
+		{
 			Destroy(gameObject);
+			return;
+		}
 
 		instance = this;
 	}

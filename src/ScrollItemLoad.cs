@@ -14,6 +14,10 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
     private GameObject loading;
     private bool isDirty;
     private Texture2D tex;
+    // The thumbnail request, and how many of GlobalVariables.semafor's places this row's
+    // DownloadImage holds; a row destroyed while it holds some gives them back in OnDestroy.
+    private WWW www;
+    private int heldSemafor;
 
 	// Use this for initialization
 	new public void Start () {
@@ -147,6 +151,15 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
         Destroy(this.gameObject);
     }
 
+    void OnDestroy()
+    {
+        if (heldSemafor > 0)
+        {
+            GlobalVariables.semafor -= heldSemafor;
+            www.Dispose();
+        }
+    }
+
     public void StartLoadingAnimation()
     {
         loading.SetActive(true);
@@ -178,18 +191,20 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
             yield return new WaitForEndOfFrame();
         }
         GlobalVariables.semafor++;
+        heldSemafor++;
         isDirty = false;
 
         string url = urlThumb;
         if (url.Contains("://"))
         {
-            WWW www = new WWW(url);
+            www = new WWW(url);
             yield return www;
             if (www.error != null)
             {
                 Debug.Log("--------------------------- " + www.error);
                 www.Dispose();
                 GlobalVariables.semafor--;
+                heldSemafor--;
                 StopLoadingAnimation();
                 yield break;
             }
@@ -197,6 +212,7 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
             {
                 Debug.Log("1. Thumb is dirty!!!");
                 GlobalVariables.semafor--;
+                heldSemafor--;
                 StopLoadingAnimation();
                 yield break;
             }
@@ -205,13 +221,14 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
         }
         else
         {
-            WWW www = new WWW("file://" + url);
+            www = new WWW("file://" + url);
             yield return www;
             if (www.error != null)
             {
                 Debug.Log("--------------------------- " + www.error);
                 www.Dispose();
                 GlobalVariables.semafor--;
+                heldSemafor--;
                 StopLoadingAnimation();
                 yield break;
             }
@@ -223,6 +240,7 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
         {
             Debug.Log("Thumb is dirty!!!");
             GlobalVariables.semafor--;
+            heldSemafor--;
             StopLoadingAnimation();
             yield break;
         }
@@ -237,6 +255,7 @@ public class ScrollItemLoad : ScrollItem<SaveItem> {
         }
         yield return new WaitForEndOfFrame();
         GlobalVariables.semafor--;
+        heldSemafor--;
         StopLoadingAnimation();
     }
 

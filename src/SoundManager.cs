@@ -9,8 +9,8 @@ public class SoundManager : MonoBehaviour
     public static bool soundOn;
 
     /// <summary>
-    /// Awake and Start both look up the child sound objects, so the static references point at the
-    /// surviving instance even if a duplicate ran Awake later.
+    /// Awake and Start both look up the child sound objects. A duplicate that ran Awake later
+    /// reruns the surviving instance's Start, so the static references point at it again.
     /// </summary>
     private void Awake()
     {
@@ -36,6 +36,7 @@ public class SoundManager : MonoBehaviour
             // A second copy, for example after a scene reload, destroys itself while the first one
             // is kept.
             DestroyImmediate(gameObject);
+            ((SoundManager)FindObjectOfType(GetType())).Start();
         }
     }
 

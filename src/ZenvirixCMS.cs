@@ -45,8 +45,17 @@ public class ZenvirixCMS : MonoBehaviour
         if (transferObjectsBetweenScenes)
         {
             // Survives scene loads, so the cached Instance reference stays valid after a scene
-            // change.
+            // change. A copy from a later load of the scene hands its popup to the kept one and
+            // destroys itself.
             DontDestroyOnLoad(gameObject);
+            if (FindObjectsOfType(GetType()).Length > 1)
+            {
+                foreach (ZenvirixCMS cms in FindObjectsOfType(GetType()))
+                {
+                    cms.popUpInfo = popUpInfo;
+                }
+                DestroyImmediate(gameObject);
+            }
         }
     }
 
@@ -515,7 +524,7 @@ public class ZenvirixCMS : MonoBehaviour
     [Obsolete]
     public void GetValueFromServerWithValues(int option_ID, int field_ID)
     {
-        statusText = "Kliknut je GetValueFromServer sa optionID-jem: " + optionID + " , i fieldID-jem: " + fieldID;
+        statusText = "Kliknut je GetValueFromServer sa optionID-jem: " + option_ID + " , i fieldID-jem: " + field_ID;
 
         try
         {

@@ -252,6 +252,13 @@ public class JobTests
 		Assert.DoesNotContain("saveItem", File.ReadAllText(Path.Combine(s.DataPath, "Save/XML/SavedItems.xml")));
 		Assert.Null(Commands.Find("Canvas/LoadMenu/LoadList/Content/ButtonEmpty(Clone)"));
 		Assert.False(s.Get<Animator>("Canvas/PopUpYesNo").GetBool("IsOpen"));
+		// A row deleted while its thumbnail loads gives back its place among the loads.
+		s.Run("click Canvas/LoadMenu/Exit", "wait 1");
+		s.OpenMenu("HatGlassesMenu");
+		s.Run("click Canvas/HatGlassesMenu/Next", "click Canvas/ShareMenu/Save", "wait 1", "click Canvas/ShareMenu/Save", "wait 1", "click Canvas/ShareMenu/MainMenu", "wait 1");
+		int loads = GlobalVariables.semafor;
+		s.Run("click Canvas/MainMenu/Load", "wait 0.1", "click Canvas/LoadMenu/LoadList/Content/ButtonEmpty(Clone)[0]/Delete", "click Canvas/PopUpYesNo/Yes", "wait 1");
+		Assert.Equal(loads, GlobalVariables.semafor);
 	}
 
 	[Fact]

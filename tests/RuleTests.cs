@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -91,7 +92,12 @@ public class RuleTests
 		GirlData girl = Aplikacija.girlGlobal.girlData;
 		girl.skinData.SetParam("ChinShape", 12.5f);
 		Parser.saveIndex = 7;
+		// Saved on a device whose decimal separator is a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		CultureInfo.CurrentCulture = comma;
 		Parser.SaveXMLDesign();
+		CultureInfo.CurrentCulture = culture;
 		GirlData read = Parser.ReadXMLDesign(File.ReadAllText(Path.Combine(s.DataPath, "Save/XML/SakaSave7.xml")));
 		Assert.Equal("Bun_Front", read.hairItem.activeMode);
 		Assert.Equal(("Bun1", "Front1", girl.hairItem.ponyItem.tipMode), (read.hairItem.ponyItem.bun.name, read.hairItem.ponyItem.front.name, read.hairItem.ponyItem.tipMode));

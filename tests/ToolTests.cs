@@ -21,6 +21,7 @@ public class ToolTests
 			.Concat(Parser.GetCategoryShop("Headwrap").Cast<HeadwrapItem>().Select(i => i.name))
 			.Where(n => n != "null").ToList();
 		foreach (string name in names) Assert.True(File.Exists(Path.Combine(s.DataPath, "Thumbs", name + ".png")), name);
+		Assert.False(File.Exists(Path.Combine(s.DataPath, "Thumbs", "Loose.png")));
 		var png = new Texture2D(2, 2);
 		png.LoadImage(File.ReadAllBytes(Path.Combine(s.DataPath, "Thumbs", "Hat1.png")));
 		Assert.Equal(Screen.width, png.width);

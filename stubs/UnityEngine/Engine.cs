@@ -1,6 +1,6 @@
 // Stand-in for the part of the Unity engine that runs a scene: Awake as objects load or first
 // activate, Start before the first Update, Update, coroutines, Invoke, LateUpdate, OnAnimatorIK,
-// the end of the frame and deferred Destroy, on a fixed time step. The start (player/) and the
+// the end of the frame and deferred Destroy with OnDestroy, on a fixed time step. The start (player/) and the
 // tests drive it through Load, Frame and Reset. Not Unity's code.
 using System;
 using System.Collections;
@@ -238,7 +238,11 @@ namespace UnityEngine
 
 		static void ForgetBehaviour(Component c)
 		{
-			if (c is MonoBehaviour mb) StopCoroutines(mb, null);
+			if (c is MonoBehaviour mb)
+			{
+				StopCoroutines(mb, null);
+				if (mb.awoken) Call(mb, "OnDestroy");
+			}
 			invokes.RemoveAll(inv => inv.owner == (object)c);
 		}
 
