@@ -1,7 +1,7 @@
 // Stand-in for the part of the Unity engine that runs a scene: Awake as objects load or first
 // activate, Start before the first Update, Update, coroutines, Invoke, LateUpdate, OnAnimatorIK,
-// the end of the frame and deferred Destroy with OnDestroy, on a fixed time step. The start (player/) and the
-// tests drive it through Load, Frame and Reset. Not Unity's code.
+// the end of the frame and deferred Destroy with OnDestroy, on a fixed time step. The start
+// (player/) and the tests drive it through Load, Frame and Reset. Not Unity's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
