@@ -63,80 +63,80 @@ public class ScrollManager : MonoBehaviour
         switch (name)
         {
             case "Loose":
-                List<object> lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemLoose", lpppp);
+                List<object> listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemLoose", listItems);
                 break;
             case "Bang":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemLooseBang", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemLooseBang", listItems);
                 break;
             case "Tail":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemPonyTail", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemPonyTail", listItems);
                 break;
             case "Tail_Front":
-                lpppp = Parser.GetCategoryShop("Front");
-                scroll.AddList("ScrolItemPonyTailFront", lpppp);
+                listItems = Parser.GetCategoryShop("Front");
+                scroll.AddList("ScrolItemPonyTailFront", listItems);
                 break;
             case "Short":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemShort", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemShort", listItems);
                 break;
             case "Bun":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemPonyBun", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemPonyBun", listItems);
                 break;
             case "Bun_Front":
-                lpppp = Parser.GetCategoryShop("Front");
-                scroll.AddList("ScrolItemPonyBunFront", lpppp);
+                listItems = Parser.GetCategoryShop("Front");
+                scroll.AddList("ScrolItemPonyBunFront", listItems);
                 break;
             case "Hair_Main_RGB":
-                lpppp = Parser.GetCategoryShop("Hair_RGB");
-                scroll.AddList("ScrolItemHairMainColor", lpppp);
+                listItems = Parser.GetCategoryShop("Hair_RGB");
+                scroll.AddList("ScrolItemHairMainColor", listItems);
                 break;
             case "Hair_Red_RGB":
-                lpppp = Parser.GetCategoryShop("Hair_RGB");
-                scroll.AddList("ScrolItemHairRedColor", lpppp);
+                listItems = Parser.GetCategoryShop("Hair_RGB");
+                scroll.AddList("ScrolItemHairRedColor", listItems);
                 break;
             case "Hair_Blue_RGB":
-                lpppp = Parser.GetCategoryShop("Hair_RGB");
-                scroll.AddList("ScrolItemHairBlueColor", lpppp);
+                listItems = Parser.GetCategoryShop("Hair_RGB");
+                scroll.AddList("ScrolItemHairBlueColor", listItems);
                 break;
             case "Hat":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemHat", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemHat", listItems);
                 break;
             case "Glasses":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemGlasses", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemGlasses", listItems);
                 break;
             case "Headwrap":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemHeadwrap", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemHeadwrap", listItems);
                 break;
             case "Hat_RGB":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemHatColor", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemHatColor", listItems);
                 break;
             case "Hat_RGB_Second":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemHatColorSecond", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemHatColorSecond", listItems);
                 break;
             case "Glasses_RGB":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemGlassesColor", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemGlassesColor", listItems);
                 break;
             case "Glasses_RGB_Second":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemGlassesColorSecond", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemGlassesColorSecond", listItems);
                 break;
             case "Headwrap_RGB":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemHeadwrapColor", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemHeadwrapColor", listItems);
                 break;
             case "Headwrap_RGB_Second":
-                lpppp = Parser.GetCategoryShop(name);
-                scroll.AddList("ScrolItemHeadwrapColorSecond", lpppp);
+                listItems = Parser.GetCategoryShop(name);
+                scroll.AddList("ScrolItemHeadwrapColorSecond", listItems);
                 break;
         default:
             // An unknown name leaves the list as it was, yet the scroll position is still reset
