@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
@@ -88,9 +87,6 @@ public class Aplikacija : MonoBehaviour
 	public Scroll[] listScrollToRefresh;
 	//Background
 	public GameObject background;
-
-	//array of SetFace Buttons Indexes
-	private static Dictionary<string,int> af;
 
 	public Aplikacija(){}
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,8 +26,6 @@ public class EscapeButton : MonoBehaviour
     public Button btnPopUpTemplateNo;
     public MenuManager menuManger;
     public GameObject load;
-
-    static Dictionary<string, int> ap;
 
     void Start()
     {
