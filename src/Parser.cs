@@ -202,10 +202,10 @@ public class Parser
 				IEnumerable<XElement> elements1 = items1.Elements(catName);
 				foreach (var element1 in elements1)
 				{
-					HatItem tempHour = new HatItem();
-					tempHour.name = element1.Attribute("name").Value;
-					tempHour.price = int.Parse(element1.Attribute("price").Value);
-					catHat.Add(tempHour);
+					HatItem tempItem = new HatItem();
+					tempItem.name = element1.Attribute("name").Value;
+					tempItem.price = int.Parse(element1.Attribute("price").Value);
+					catHat.Add(tempItem);
 				}
 				dicCategoryShop.Add(catName, catHat);
 				GlobalVariables.girlDataDefault.hatItem.SetHatItem((HatItem)catHat[0]);
@@ -229,10 +229,10 @@ public class Parser
 				IEnumerable<XElement> elements2 = items1.Elements(catName);
 				foreach (var element2 in elements2)
 				{
-					GlassesItem tempHour = new GlassesItem();
-					tempHour.name = element2.Attribute("name").Value;
-					tempHour.price = int.Parse(element2.Attribute("price").Value);
-					catGlasses.Add(tempHour);
+					GlassesItem tempItem = new GlassesItem();
+					tempItem.name = element2.Attribute("name").Value;
+					tempItem.price = int.Parse(element2.Attribute("price").Value);
+					catGlasses.Add(tempItem);
 				}
 				dicCategoryShop.Add(catName, catGlasses);
 				GlobalVariables.girlDataDefault.glassesItem.SetGlassesItem((GlassesItem)catGlasses[0]);
@@ -251,11 +251,11 @@ public class Parser
 				IEnumerable<XElement> elements3 = items1.Elements(catName);
 				foreach (var element3 in elements3)
 				{
-					HeadwrapItem tempHour = new HeadwrapItem();
-					tempHour.name = element3.Attribute("name").Value;
-					tempHour.price = int.Parse(element3.Attribute("price").Value);
-					tempHour.isSecondColor = element3.Attribute("isSecondColor").Value == "1" ? true : false;
-					catHeadwrap.Add(tempHour);
+					HeadwrapItem tempItem = new HeadwrapItem();
+					tempItem.name = element3.Attribute("name").Value;
+					tempItem.price = int.Parse(element3.Attribute("price").Value);
+					tempItem.isSecondColor = element3.Attribute("isSecondColor").Value == "1" ? true : false;
+					catHeadwrap.Add(tempItem);
 				}
 				dicCategoryShop.Add(catName, catHeadwrap);
 				GlobalVariables.girlDataDefault.headwrapItem.SetHeadwrapItem((HeadwrapItem)catHeadwrap[0]);

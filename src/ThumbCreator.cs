@@ -170,15 +170,15 @@ public class ThumbCreator : MonoBehaviour
 
                 t.SetActive(true);
 
-                string nameGorSave = t.name[t.name.Length - 1].ToString() == "A" ? t.name.Substring(0, t.name.Length - 1) : t.name;
+                string nameForSave = t.name[t.name.Length - 1].ToString() == "A" ? t.name.Substring(0, t.name.Length - 1) : t.name;
                 // Example: "Bun3PA" loses the "A" to become "Bun3P", then loses the "P" to become
                 // "Bun3"; the pony's "DP" mode goes whole, so "Tail2DP" becomes "Tail2". Names must
                 // not be empty, or the indexing throws.
-                nameGorSave = nameGorSave[nameGorSave.Length - 1].ToString() == "P" ? nameGorSave.Substring(0, nameGorSave.Length - (nameGorSave.EndsWith("DP") ? 2 : 1)) : nameGorSave;
+                nameForSave = nameForSave[nameForSave.Length - 1].ToString() == "P" ? nameForSave.Substring(0, nameForSave.Length - (nameForSave.EndsWith("DP") ? 2 : 1)) : nameForSave;
 
                 // Items that reduce to the same name write the same PNG, and the later one
                 // overwrites the earlier.
-                yield return StartCoroutine("SaveScreen", nameGorSave);
+                yield return StartCoroutine("SaveScreen", nameForSave);
 
                 t.SetActive(false);
             }
