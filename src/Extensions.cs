@@ -6,23 +6,23 @@ using UnityEngine;
 /// </summary>
 internal static class Extensions {
 
-	public static Animator Animator(this GameObject getAnimaatora){
-		return getAnimaatora.GetComponent<Animator> ();
+	public static Animator Animator(this GameObject gameObject){
+		return gameObject.GetComponent<Animator> ();
 	}
-	public static TextMesh TextMesh(this GameObject getAnimaatora){
-		return getAnimaatora.GetComponent<TextMesh> ();
+	public static TextMesh TextMesh(this GameObject gameObject){
+		return gameObject.GetComponent<TextMesh> ();
 	}
-	public static SpriteRenderer SpriteRenderer(this GameObject getAnimaatora){
-		return getAnimaatora.GetComponent<SpriteRenderer> ();
+	public static SpriteRenderer SpriteRenderer(this GameObject gameObject){
+		return gameObject.GetComponent<SpriteRenderer> ();
 	}
 
-	public static Animator Animator(this Transform getAnimaatora){
-		return getAnimaatora.GetComponent<Animator> ();
+	public static Animator Animator(this Transform transform){
+		return transform.GetComponent<Animator> ();
 	}
-	public static TextMesh TextMesh(this Transform getAnimaatora){
-		return getAnimaatora.GetComponent<TextMesh> ();
+	public static TextMesh TextMesh(this Transform transform){
+		return transform.GetComponent<TextMesh> ();
 	}
-	public static SpriteRenderer SpriteRenderer(this Transform getAnimaatora){
-		return getAnimaatora.GetComponent<SpriteRenderer> ();
+	public static SpriteRenderer SpriteRenderer(this Transform transform){
+		return transform.GetComponent<SpriteRenderer> ();
 	}
 }
