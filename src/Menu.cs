@@ -23,7 +23,7 @@ public class Menu : MonoBehaviour
         _cancvasGroup = GetComponent<CanvasGroup>();
         var rt = GetComponent<RectTransform>();
         // Zeroing both offsets makes the panel exactly fill its anchor rectangle.
-        rt.offsetMin = (rt.offsetMax = new Vector2(0, 0));
+        rt.offsetMin = rt.offsetMax = Vector2.zero;
     }
 
     public void ResetObject()
@@ -38,11 +38,11 @@ public class Menu : MonoBehaviour
         {
             // Clicks are taken only while layer 0 is in the "Open" state. During open and close
             // transitions input passes through.
-            _cancvasGroup.interactable = (_cancvasGroup.blocksRaycasts = true);
+            _cancvasGroup.interactable = _cancvasGroup.blocksRaycasts = true;
         }
         else
         {
-            _cancvasGroup.interactable = (_cancvasGroup.blocksRaycasts = false);
+            _cancvasGroup.interactable = _cancvasGroup.blocksRaycasts = false;
         }
     }
 }

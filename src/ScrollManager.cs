@@ -17,7 +17,7 @@ public class ScrollManager : MonoBehaviour
     public Sprite spriteModel;
 
     public enum ModeEdit { Hair, HairColor};
-    public static ModeEdit currentModeEdit = ScrollManager.ModeEdit.Hair;
+    public static ModeEdit currentModeEdit = ModeEdit.Hair;
 
     private Scroll scroll;
 
