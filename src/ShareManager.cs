@@ -24,7 +24,7 @@ public class ShareManager : MonoBehaviour {
         facebookManager = GameObject.Find("FacebookManager").GetComponent<FacebookManager>();
         // Pushes the logo in depth according to screen shape; at 16:9 landscape the aspect ratio
         // is 1.78, giving z -0.52.
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         appLogo.transform.localPosition = new Vector3(appLogo.transform.localPosition.x, appLogo.transform.localPosition.y, (1.26f - aspectRatio));
     }
 
